@@ -1,0 +1,136 @@
+using UnityEngine;
+
+namespace LevelStates
+{
+	/// <summary>
+	/// Live arena play, where falling into a dead zone means game over and removing every rival
+	/// means a win.
+	/// </summary>
+	public class ArenaModeState : BaseState
+	{
+		public ArenaModeState() : base() {}
+		
+		public override void Enter()
+		{
+			base.Enter();
+			
+			vehicleController.EnableController();
+			
+			levelScreenController.Show(level.gameMode, level.vehicle);
+			levelController.ArenaController.aiVehiclesController.EnableVehicles();
+			
+			ShowInputPanel();
+		}
+		
+		public override void Exit()
+		{
+			base.Exit();
+			
+			// Control, engine, input UI and AI are turned off on every exit, including pause.
+			vehicleController.DisableController();
+			vehicleController.DisableEngine();
+			
+			levelScreenController.inputPanelsController.Hide();
+			levelController.ArenaController.aiVehiclesController.DisableVehicles();
+			
+			StopAllCoroutines();
+		}
+
+		/// <summary>
+		/// Boost is updated before input is read, so input sees the boost left after this frame.
+		/// </summary>
+		public override void Play()
+		{
+			ApplyBoostSystems();
+			ApplyInputSystem();
+		}
+
+		// !@Region("VehicleCollisionBehaviour Event Members")
+		public void OnVehicleCollisionEvent(GameObject collectableItem)
+		{
+			// Only dead-zone triggers matter in arena; other tags are ignored.
+			if (collectableItem.tag == TagType.DeadZone.ToString())
+			{
+				levelController.ToGameOverState();
+			}
+		}
+		// !@Endregion
+		
+		// !@Region("AIVehicleCollisionBehaviour Event Members")
+		public void OnRivalDeadZoneTriggerEnterEvent(VehicleType vehicleType)
+		{
+			// Marks the rival that fell out, then checks whether the win rule is now met.
+			level.vehicle.GetRivalByVehicleType(vehicleType).isActive = false;
+			
+			if (ArenaWinSystem.CanApply(level.vehicle))
+			{
+				levelController.ToArenaWinState();
+			}
+		}
+		// !@Endregion
+
+		// !@Region("InputPanelsController Event Members")
+		public virtual void OnPauseButtonClickEvent()
+		{
+			levelController.ToPauseState();
+		}
+		// !@Endregion
+
+		protected override void AddListeners()
+		{
+			base.AddListeners();
+			
+			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			VehicleCollisionBehaviour.VehicleTriggerEnterEvent += OnVehicleCollisionEvent;
+			// !@Endregion
+			
+			// !@Region("AIVehicleCollisionBehaviour Event Listeners")
+			AIVehicleCollisionBehaviour.DeadZoneTriggerEnterEvent += OnRivalDeadZoneTriggerEnterEvent;
+			// !@Endregion
+
+			// !@Region("InputPanelsController Event Listeners")
+			InputPanelsController.PauseButtonClickEvent += OnPauseButtonClickEvent;
+			// !@Endregion
+		}
+
+		protected override void RemoveListeners()
+		{
+			base.RemoveListeners();
+			
+			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			VehicleCollisionBehaviour.VehicleTriggerEnterEvent -= OnVehicleCollisionEvent;
+			// !@Endregion
+
+			// !@Region("AIVehicleCollisionBehaviour Event Listeners")
+			AIVehicleCollisionBehaviour.DeadZoneTriggerEnterEvent -= OnRivalDeadZoneTriggerEnterEvent;
+			// !@Endregion
+
+			// !@Region("InputPanelsController Event Listeners")
+			InputPanelsController.PauseButtonClickEvent -= OnPauseButtonClickEvent;
+			// !@Endregion
+		}
+		
+		private void ApplyInputSystem()
+		{
+			vehicleController.SetInput(new InputData(
+				SingletonMonoBehaviour<InputSystem>.Instance.gas, 
+				SingletonMonoBehaviour<InputSystem>.Instance.brake,
+				SingletonMonoBehaviour<InputSystem>.Instance.steer,
+				level.vehicle.boost.HasAny ? SingletonMonoBehaviour<InputSystem>.Instance.boost : 0f,
+				SingletonMonoBehaviour<InputSystem>.Instance.pitch));
+		}
+		
+		private void ApplyBoostSystems()
+		{
+			if (BoostConsumptionSystem.CanApply(level.vehicle.boost))
+			{
+				BoostConsumptionSystem.Apply(level.vehicle);
+			}
+			
+			if (BoostRegenerationSystem.CanApply(level.vehicle.boost))
+			{
+				BoostRegenerationSystem.Apply(level.vehicle);
+			}
+		}
+	}
+}

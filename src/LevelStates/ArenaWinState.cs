@@ -1,0 +1,76 @@
+using DG.Tweening;
+
+namespace LevelStates
+{
+	/// <summary>
+	/// Shown when the arena is won, offering replay or return.
+	/// </summary>
+	public class ArenaWinState : BaseState
+	{
+		public ArenaWinState() : base() {}
+		
+		public override void Enter()
+		{
+			base.Enter();
+			
+			MoveCamera();
+			
+			AudioSystem.Instance.PlayAudioClip("ArenaWin", AudioLayer.Music, true);
+		}
+		
+		public override void Exit()
+		{
+			base.Exit();
+			arenaWinScreenController.Hide();
+		}
+
+		// !@Region("ArenaWinScreenController Event Members")
+		public void OnReplayButtonClickEvent()
+		{
+			FirebaseSystem.LogEvent("arena_win_replay_event");
+			AdSystem.Instance.ShowInterstitialVideo();
+			levelController.InvokeLevelEndEvent(LevelEndMode.Replay);
+		}
+		
+		public void OnReturnButtonClickEvent()
+		{
+			FirebaseSystem.LogEvent("arena_win_return_event");
+			AdSystem.Instance.ShowInterstitialVideo();
+			levelController.InvokeLevelEndEvent(LevelEndMode.Exit);
+		}
+		// !@Endregion
+		
+		protected override void AddListeners()
+		{
+			base.AddListeners();
+			
+			// !@Region("ArenaWinScreenController Event Listeners")
+			ArenaWinScreenController.ReplayButtonClickEvent += OnReplayButtonClickEvent;
+			ArenaWinScreenController.ReturnButtonClickEvent += OnReturnButtonClickEvent;
+			// !@Endregion
+		}
+
+		protected override void RemoveListeners()
+		{
+			base.RemoveListeners();
+			
+			// !@Region("ArenaWinScreenController Event Listeners")
+			ArenaWinScreenController.ReplayButtonClickEvent -= OnReplayButtonClickEvent;
+			ArenaWinScreenController.ReturnButtonClickEvent -= OnReturnButtonClickEvent;
+			// !@Endregion
+		}
+		
+		private void MoveCamera()
+		{
+			// The win screen appears only once the camera move finishes.
+			CameraController.Instance.MoveTo(new CameraMovement(
+				new Pose(levelController.ArenaController.cameraPoints[0]), 
+				1f,
+				Ease.InOutSine,
+                () =>
+                {
+                    arenaWinScreenController.Show(catalog.GetPrizeByType(PrizeType.ArenaWin));
+				}));
+		}
+	}
+}

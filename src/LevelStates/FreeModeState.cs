@@ -1,0 +1,151 @@
+using System.Collections;
+
+using UnityEngine;
+
+namespace LevelStates
+{
+	/// <summary>
+	/// Free-roam play with battery drain, pickups, overspeed coins and boost.
+	/// </summary>
+	public class FreeModeState : BaseState
+	{
+	    public FreeModeState() : base() {}
+	    
+		public override void Enter()
+		{
+			base.Enter();
+			
+			levelScreenController.Show(level.gameMode, level.vehicle);
+			vehicleController.EnableController();
+			
+			ShowInputPanel();
+		}
+		
+		public override void Exit()
+		{
+			base.Exit();
+			
+			vehicleController.DisableController();
+			vehicleController.DisableEngine();
+			
+			levelScreenController.inputPanelsController.Hide();
+			
+			StopAllCoroutines();
+		}
+
+		public override void Play()
+		{
+			ApplyInputSystem();
+			// An empty battery switches state in the middle of the frame, but the rest of Play
+			// still runs afterward.
+			ApplyEnergyConsumptionSystem();
+			
+			// While over the speed limit, Play starts a new OverspeedRoutine each frame, and all
+			// of them share the static OverspeedCoinsSystem state.
+			if (OverspeedCoinsSystem.CanApply(rulesData.minimumSpeedForOverspeed, vehicleController.Speed))
+			{
+				StartCoroutine(OverspeedRoutine());
+			}
+			
+			ApplyBoostSystems();
+		}
+
+		// !@Region("VehicleCollisionBehaviour Event Members")
+		public void OnVehicleCollisionEvent(GameObject collectableItem)
+		{	
+			if (CollectableItemSystem.CanApply(collectableItem))
+			{
+				CollectableItemSystem.Apply(collectableItem, level.vehicle);
+			}
+		}
+		// !@Endregion
+
+		// !@Region("InputPanelsController Event Members")
+		public virtual void OnPauseButtonClickEvent()
+		{
+			levelController.ToPauseState();
+		}
+		// !@Endregion
+
+		protected override void AddListeners()
+		{
+			base.AddListeners();
+			
+			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			VehicleCollisionBehaviour.VehicleTriggerEnterEvent += OnVehicleCollisionEvent;
+			// !@Endregion
+
+			// !@Region("InputPanelsController Event Listeners")
+			InputPanelsController.PauseButtonClickEvent += OnPauseButtonClickEvent;
+			// !@Endregion
+		}
+		
+		protected override void RemoveListeners()
+		{
+			base.RemoveListeners();
+			
+			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			VehicleCollisionBehaviour.VehicleTriggerEnterEvent -= OnVehicleCollisionEvent;
+			// !@Endregion
+
+			// !@Region("InputPanelsController Event Listeners")
+			InputPanelsController.PauseButtonClickEvent -= OnPauseButtonClickEvent;
+			// !@Endregion
+		}
+		
+		private void ApplyEnergyConsumptionSystem()
+		{
+			if (EnergyConsumptionSystem.CanApply(level.vehicle.energy))
+			{
+				EnergyConsumptionSystem.Apply(level.vehicle, vehicleController.Speed);
+			}
+			else
+			{
+				levelController.ToNoBatteryState();
+			}
+		}
+		
+		private void ApplyBoostSystems()
+		{
+			if (BoostConsumptionSystem.CanApply(level.vehicle.boost))
+			{
+				BoostConsumptionSystem.Apply(level.vehicle);
+			}
+			
+			if (BoostRegenerationSystem.CanApply(level.vehicle.boost))
+			{
+				BoostRegenerationSystem.Apply(level.vehicle);
+			}
+		}
+
+		/// <summary>
+		/// Adds coins every 0.1 s while over speed, then banks the total into the vehicle's coins
+		/// and resets the counter.
+		/// </summary>
+		private IEnumerator OverspeedRoutine()
+		{
+			while (OverspeedCoinsSystem.CanApply(rulesData.minimumSpeedForOverspeed, vehicleController.Speed))
+			{
+				OverspeedCoinsSystem.Apply();
+				level.vehicle.overSpeedCoins = OverspeedCoinsSystem.Value;
+				
+				yield return new WaitForSeconds(0.1f);
+			}
+			
+			level.vehicle.coins.IncreaseValue(OverspeedCoinsSystem.Value);
+			level.vehicle.overSpeedCoins = 0;
+			
+			OverspeedCoinsSystem.Reset();
+		}
+
+		private void ApplyInputSystem()
+		{
+			vehicleController.SetInput(new InputData(
+				SingletonMonoBehaviour<InputSystem>.Instance.gas, 
+				SingletonMonoBehaviour<InputSystem>.Instance.brake,
+				SingletonMonoBehaviour<InputSystem>.Instance.steer,
+				level.vehicle.boost.HasAny ? SingletonMonoBehaviour<InputSystem>.Instance.boost : 0f,
+				SingletonMonoBehaviour<InputSystem>.Instance.pitch));
+		}
+	}
+}
