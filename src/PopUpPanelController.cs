@@ -60,7 +60,7 @@ public class PopUpPanelController : BaseMonoBehaviour
         // Only INFO fills the title and body. Other types keep whatever text was shown before.
         switch (popUpData.type)
         {
-            case PopUpType.INFO:
+            case PopUpType.Info:
             {
                 InitInfoPopUp();
             }

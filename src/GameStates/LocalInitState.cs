@@ -56,7 +56,7 @@ namespace GameStates
         /// </summary>
         IEnumerator NoConnectionRoutine(Action OnSuccess, Action OnError)
         {
-            WWW www = new WWW("https://google.com/");
+            WWW www = new WWW(Config.Instance.connectionCheckURL);
             yield return www;
             if ( www.error is null )
             {

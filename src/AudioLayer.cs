@@ -1,0 +1,5 @@
+public enum AudioLayer
+{
+    Music,
+    Gameplay
+}

@@ -1,0 +1,6 @@
+public enum InputMode
+{
+    Joystick,
+    Tilt,
+    Chopper
+}

@@ -1,0 +1,6 @@
+public enum VehicleType
+{
+    Travis,
+    Jeep,
+    Chopper
+}
