@@ -19,3 +19,19 @@ public class StartUpTests : GameTest
         Assert.Equal(4, Game.catalog.iapItems.Count);
     }
 }
+
+public class NoConnectionTests : GameTest
+{
+    [Fact]
+    public void AnUnreachableCheckShowsNoConnectionAndTryAgainRetries()
+    {
+        Host.Boot(Unreachable);
+        Do("wait 1.5", "click acceptButton", "wait 1");
+        Assert.True(Shown("noConnectionScreenController"), Screen());
+
+        Config.Instance.connectionCheckURL = Reachable;
+        Do("click tryAgainButton", "wait 1");
+
+        Assert.True(Shown("titleScreenController"), Screen());
+    }
+}
