@@ -38,6 +38,9 @@ public static class Scenes
         Set(levelScreen, "boostValueImage", Add<Image>(Child(levelScreen.gameObject, "boostPanel"), "boostValueImage"));
         Set(levelScreen, "coinsValueText", Add<Text>(Child(levelScreen.gameObject, "coinsPanel"), "coinsValueText"));
         Set(levelScreen, "rivalsValueText", Add<Text>(Child(levelScreen.gameObject, "rivalsPanel"), "rivalsValueText"));
+        var overspeedPanel = Child(levelScreen.gameObject, "overspeedPanel");
+        Set(levelScreen, "overspeedPanel", overspeedPanel);
+        Set(levelScreen, "overspeedText", Add<Text>(overspeedPanel, "overspeedText"));
 
         // Each toggle group has one button per option, in the order of the value it stands for.
         var settings = view.settingsPanelController = Add<SettingsPanelController>(view.gameObject, "settingsPanelController");
