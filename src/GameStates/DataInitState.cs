@@ -21,6 +21,8 @@ namespace GameStates
         public override void Enter()
         {
             base.Enter();
+            // The state is entered again after "try again": count this attempt's loads only.
+            state = 0;
 
             initScreenController.Show();
             loadingPanelController.Show();
