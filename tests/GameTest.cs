@@ -67,4 +67,16 @@ public abstract class GameTest : IDisposable
     }
 
     protected bool Opened(string url) => logs.Contains("OpenURL " + url);
+
+    /// <summary>A later launch on this device: scene 0 again, the server keeping its accounts.</summary>
+    protected static void Relaunch() => UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+
+    /// <summary>What a server call answers (the stand-in answers at once); its error is thrown.</summary>
+    protected static T Server<T>(RSG.IPromise<T> call)
+    {
+        T value = default;
+        Exception error = null;
+        call.Then(v => value = v).Catch(e => error = e);
+        return error == null ? value : throw error;
+    }
 }

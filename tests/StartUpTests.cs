@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 
 public class StartUpTests : GameTest
@@ -33,5 +37,40 @@ public class NoConnectionTests : GameTest
         Do("click tryAgainButton", "wait 1");
 
         Assert.True(Shown("titleScreenController"), Screen());
+    }
+
+    static string TitleDataWithoutPublisherData()
+    {
+        var titleData = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "TitleData.json")));
+        titleData["Data"].AsObject().Remove("PublisherData");
+        var file = Path.Combine(Application.persistentDataPath, "TitleData.json");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(file, titleData.ToJsonString());
+        return file;
+    }
+
+    [Fact]
+    public void DataThatDoesNotLoadWithin10SecondsShowsNoConnection()
+    {
+        Host.Boot(Reachable, TitleDataWithoutPublisherData());
+        Do("wait 1.5", "click acceptButton", "wait 9");
+        Assert.True(Shown("initScreenController"), Screen());
+
+        Do("wait 1.5");
+
+        Assert.True(Shown("noConnectionScreenController"), Screen());
+    }
+
+    [Fact]
+    public void TryingAgainWhileTheDataStillFailsDoesNotReachTheTitle()
+    {
+        Host.Boot(Reachable, TitleDataWithoutPublisherData());
+        Do("wait 1.5", "click acceptButton", "wait 11");
+
+        Do("click tryAgainButton", "wait 1");
+        Assert.False(Shown("titleScreenController"), Screen());
+        Do("wait 10");
+
+        Assert.True(Shown("noConnectionScreenController"), Screen());
     }
 }

@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LaunchTests : GameTest
+{
+    static string[] ServerInventory() => Server(InventoryService.GetInventory()).items.Select(item => item.id).ToArray();
+
+    [Fact]
+    public void AnOldPlayersPrefsAreRestoredOnceOnFirstLaunch()
+    {
+        PlayerPrefs.SetInt("PlayerCoins", 5000);
+        PlayerPrefs.SetInt("AA NO ADS", 1);
+        PlayerPrefs.SetInt("TotalPlays", 7);
+        PlayerPrefs.SetInt("OwnedCarIndex1", 1);
+        PlayerPrefs.Save();
+
+        StartAtTitle();
+
+        Assert.Contains("coinsText: \"5,000\"", Screen());
+        Assert.Equal(5000, Server(CurrencyService.GetCurrency(CurrencyCode.CO)).value);
+        Assert.Equal(new[] { "Travis", "Jeep" }, ServerInventory());
+        var playerData = Server(PlayerDataService.GetPlayerData());
+        Assert.True(playerData.noAds);
+        Assert.Equal(8, playerData.analyticsData.totalSessions);
+
+        // Spending every restored coin must not restore them again on the next launch.
+        Server(InventoryService.PurchaseItem("Chopper", CurrencyCode.CO, 5000));
+        Relaunch();
+        Do("wait 2.5");
+
+        Assert.Contains("coinsText: \"0\"", Screen());
+        Assert.Equal(new[] { "Travis", "Jeep", "Chopper" }, ServerInventory());
+        Assert.Equal(9, Server(PlayerDataService.GetPlayerData()).analyticsData.totalSessions);
+    }
+
+    [Fact]
+    public void TheBackupAppliesOnlyToOldPrefsTheServerHasNotGot()
+    {
+        var player = new Player();
+        Assert.False(LocalDataBackupSystem.CanApply(player));
+
+        PlayerPrefs.SetInt("AA NO ADS", 1);
+        Assert.True(LocalDataBackupSystem.CanApply(player));
+        player.playerData.noAds = true;
+        Assert.False(LocalDataBackupSystem.CanApply(player));
+
+        PlayerPrefs.SetInt("PlayerCoins", 300);
+        Assert.True(LocalDataBackupSystem.CanApply(player));
+        player.coins = new Currency(CurrencyCode.CO, 300);
+        Assert.False(LocalDataBackupSystem.CanApply(player));
+    }
+
+    [Fact]
+    public void ASecondLaunchKeepsTheInventoryAndCountsTheSession()
+    {
+        StartAtTitle();
+        var playerData = Server(PlayerDataService.GetPlayerData());
+        Assert.True(playerData.hasAcceptedPrivacy);
+        Assert.Equal(1, playerData.analyticsData.totalSessions);
+
+        Relaunch();
+        Do("wait 1.5");
+        Assert.False(Shown("privacyPanel"));
+        Do("wait 1");
+
+        Assert.True(Shown("titleScreenController"), Screen());
+        Assert.Equal(new[] { "Travis" }, ServerInventory());
+        playerData = Server(PlayerDataService.GetPlayerData());
+        Assert.True(playerData.hasAcceptedPrivacy);
+        Assert.Equal(2, playerData.analyticsData.totalSessions);
+    }
+
+    [Fact]
+    public void TestModeGoesStraightToTheHouseWithoutLogin()
+    {
+        Host.Boot(Reachable);
+        Config.Instance.launchMode = LaunchMode.Test;
+        Do("wait 1.5", "click acceptButton", "wait 1");
+
+        Assert.Contains("level: House Free Travis", Screen());
+        Assert.False(Shown("titleScreenController"));
+        Assert.Throws<Exception>(() => Server(CurrencyService.GetCurrency(CurrencyCode.CO)));
+    }
+
+    [Fact]
+    public void TutorialModeLogsInAndWipesThePrefsSoPrivacyIsAskedAgain()
+    {
+        Host.Boot(Reachable);
+        Config.Instance.launchMode = LaunchMode.Tutorial;
+        Do("wait 1.5", "click acceptButton", "wait 1");
+        Assert.True(Shown("titleScreenController"), Screen());
+        Assert.Equal(new[] { "Travis" }, ServerInventory());
+
+        Host.Boot(Reachable);
+        Do("wait 1.5");
+
+        Assert.True(Shown("privacyPanel"), Screen());
+    }
+
+    [Fact]
+    public void TheNoAdsFlagIsSavedOnTheServerOnce()
+    {
+        StartAtTitle();
+        Assert.True(IAPNoAdsSystem.CanApply(Game.player.playerData));
+
+        Assert.True(Server(IAPNoAdsSystem.Apply(Game.player.playerData)).noAds);
+
+        Assert.True(Server(PlayerDataService.GetPlayerData()).noAds);
+        Assert.False(IAPNoAdsSystem.CanApply(Game.player.playerData));
+    }
+
+    [Fact]
+    public void RestorePurchasesRunsOnApplePlatformsOnly()
+    {
+        StartAtTitle();
+        IAPSystem.Instance.RestorePurchases();
+        Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = LinuxPlayer", logs);
+        logs.Clear();
+
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        try
+        {
+            IAPSystem.Instance.RestorePurchases();
+        }
+        finally
+        {
+            Application.platform = RuntimePlatform.LinuxPlayer;
+        }
+
+        Assert.Contains(logs, log => log.StartsWith("RestorePurchases continuing: True"));
+        Assert.DoesNotContain(logs, log => log.StartsWith("RestorePurchases FAIL"));
+    }
+}
