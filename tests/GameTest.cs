@@ -67,4 +67,12 @@ public abstract class GameTest : IDisposable
     }
 
     protected bool Opened(string url) => logs.Contains("OpenURL " + url);
+
+    /// <summary>The stand-in server's answer to one of the game's services (it answers at once).</summary>
+    protected static T Server<T>(RSG.IPromise<T> promise)
+    {
+        T value = default;
+        promise.Then(v => value = v).Catch(e => Assert.Fail(e.Message));
+        return value;
+    }
 }
