@@ -8,8 +8,8 @@ namespace GameStates
 
             // The level is started from the shared game data. The mode and vehicle must be set
             // before this state is entered.
-            levelController.ToLevelStartState(game.rulesData, game.catalog, game.levelsData, game.player.playerData, game.level);
             levelScreenController.Show(game.level.gameMode, game.level.vehicle);
+            levelController.ToLevelStartState(game.rulesData, game.catalog, game.levelsData, game.player.playerData, game.level);
             moreGamesPanelController.Hide();
         }
 
