@@ -11,7 +11,8 @@ public class Level
     public Session session = new Session();
 
     /// <summary>
-    /// Resets the stats of the same Vehicle, so rivals set before stay. The coins carry over when given.
+    /// Resets the stats of the same Vehicle, so rivals set before stay, and the overspeed count. The coins carry over
+    /// when given.
     /// </summary>
     public void InitVehicle(RulesData rulesData, Currency coins = null)
     {
@@ -19,6 +20,7 @@ public class Level
         vehicle.boost = new Stat(rulesData.vehicleBoost, rulesData.vehicleBoostConsumptionRate);
         vehicle.coins = coins ?? new Currency(CurrencyCode.CO, 0);
         vehicle.overSpeedCoins = 0;
+        OverspeedCoinsSystem.Reset();
     }
 }
 
