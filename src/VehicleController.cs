@@ -30,9 +30,13 @@ public class VehicleController : MonoBehaviour
         carController.StartEngine();
     }
 
+    /// <summary>
+    /// The input fed last is cleared, so that the next EnableController does not drive on it before new input comes.
+    /// </summary>
     public void DisableController()
     {
         carController.canControl = false;
+        SetInput(new InputData());
     }
 
     public void EnableEngine(bool enable)
