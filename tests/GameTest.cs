@@ -66,5 +66,20 @@ public abstract class GameTest : IDisposable
         Assert.True(Shown("titleScreenController"), Screen());
     }
 
+    /// <summary>From the title with Travis to the House or Arena level, as the player taps there.</summary>
+    protected void StartLevel(string stage)
+    {
+        StartAtTitle();
+        Do("click playButton", "click selectButton", "click " + stage + "Button");
+    }
+
+    /// <summary>The player's coins on the game server.</summary>
+    protected static int ServerCoins()
+    {
+        int coins = -1;
+        CurrencyService.GetCurrency(CurrencyCode.CO).Then(c => coins = c.value);
+        return coins;
+    }
+
     protected bool Opened(string url) => logs.Contains("OpenURL " + url);
 }
