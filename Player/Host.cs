@@ -20,7 +20,7 @@ public static class Host
         "  key <F|Keypad8|Keypad2> down|up | axis <Vertical|Horizontal> <value> | trigger <object> <object> | wait <secs> | screen | quit\n" +
         "A name may be a path's end, such as settingsPanelController/returnButton.";
 
-    /// <summary>A launch: a fresh title server and store listing, assets read afresh, scene 0 loaded.</summary>
+    /// <summary>A fresh title server and store listing, then a launch.</summary>
     public static void Boot(string connectionCheckURL = null, string titleDataFile = null)
     {
         PlayFabClientAPI.LoadTitle(titleDataFile ?? System.IO.Path.Combine(AppContext.BaseDirectory, "TitleData.json"));
@@ -29,8 +29,15 @@ public static class Host
         {
             StoreListing.prices[item.ItemId] = item.VirtualCurrencyPrices[CurrencyCode.RM.ToString()] / 100m;
         }
+        Launch(connectionCheckURL);
+    }
+
+    /// <summary>A launch of the app, while the title server keeps running: input and assets afresh, scene 0 loaded.</summary>
+    public static void Launch(string connectionCheckURL = null)
+    {
         Input.axes.Clear();
         Input.keys.Clear();
+        Input.acceleration = new Vector3();
         Resources.UnloadUnusedAssets();
         if (connectionCheckURL != null)
         {

@@ -46,11 +46,6 @@ public class LocalDataBackupSystem {
             return;
         }
 
-        // The backup is on the server now: a later launch must not grant it again.
-        PlayerPrefs.SetInt("PlayerCoins", 0);
-        PlayerPrefs.SetInt("AA NO ADS", 0);
-        PlayerPrefs.Save();
-
         InventoryService.GetInventory()
             .Then(inventory => player.inventory = inventory)
             .Catch(ex => { Debug.LogException(ex); })

@@ -28,7 +28,7 @@ public class ArenaTests : GameTest
         Do("trigger AITravis deadZone", "wait 2.1");
         Assert.True(Shown("arenaWinScreenController"));
         Assert.Contains("valueText: \"+500\"", Screen());
-        Do("click returnButton");
+        Do("click returnButton", "wait 0.1");
         Assert.True(Shown("titleScreenController"));
         Assert.Contains("coinsText: \"500\"", Screen());
         Assert.Equal(500, ServerCoins());

@@ -143,7 +143,7 @@ public class FreeModeTests : GameTest
     public void PauseExitBanksTheVehiclesCoinsOnTheServerAndShowsTheTitle()
     {
         StartLevel("house");
-        Do("wait 3.1", "trigger Travis FiftyCoins", "click pauseButton", "click exitButton");
+        Do("wait 3.1", "trigger Travis FiftyCoins", "click pauseButton", "click exitButton", "wait 0.1");
         Assert.True(Shown("titleScreenController"));
         Assert.Contains("coinsText: \"50\"", Screen());
         Assert.Equal(50, ServerCoins());
@@ -165,7 +165,7 @@ public class FreeModeTests : GameTest
         Assert.Equal(50, V.coins.value);
         Do("wait 3", "press gasButtonController", "wait 2");
         Assert.True(V.energy.value < 100);
-        Do("click pauseButton", "click exitButton");
+        Do("click pauseButton", "click exitButton", "wait 0.1");
         Assert.True(Shown("rateUsPanelController"));
         Assert.Equal(50, ServerCoins());
     }

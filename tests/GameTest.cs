@@ -74,24 +74,24 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>The player's coins on the game server.</summary>
-    protected static int ServerCoins()
-    {
-        int coins = -1;
-        CurrencyService.GetCurrency(CurrencyCode.CO).Then(c => coins = c.value);
-        return coins;
-    }
+    protected static int ServerCoins() => Server(CurrencyService.GetCurrency(CurrencyCode.CO)).value;
 
     protected bool Opened(string url) => logs.Contains("OpenURL " + url);
 
-    /// <summary>A later launch on this device: scene 0 again, the server keeping its accounts.</summary>
-    protected static void Relaunch() => UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+    /// <summary>A later launch on this device, the server keeping its accounts.</summary>
+    protected static void Relaunch() => Host.Launch(Reachable);
 
-    /// <summary>What a server call answers (the stand-in answers at once); its error is thrown.</summary>
+    /// <summary>What a server call answers, a frame or so later; its error is thrown.</summary>
     protected static T Server<T>(RSG.IPromise<T> call)
     {
         T value = default;
         Exception error = null;
-        call.Then(v => value = v).Catch(e => error = e);
+        bool settled = false;
+        call.Then(v => { value = v; settled = true; }).Catch(e => { error = e; settled = true; });
+        for (int frame = 0; frame < 10 && !settled; frame++)
+        {
+            PlayerLoop.Frame();
+        }
         return error == null ? value : throw error;
     }
 }

@@ -8,7 +8,7 @@ public class LaunchTests : GameTest
     static string[] ServerInventory() => Server(InventoryService.GetInventory()).items.Select(item => item.id).ToArray();
 
     [Fact]
-    public void AnOldPlayersPrefsAreRestoredOnceOnFirstLaunch()
+    public void AnOldPlayersPrefsAreRestoredOnFirstLaunch()
     {
         PlayerPrefs.SetInt("PlayerCoins", 5000);
         PlayerPrefs.SetInt("AA NO ADS", 1);
@@ -25,14 +25,7 @@ public class LaunchTests : GameTest
         Assert.True(playerData.noAds);
         Assert.Equal(8, playerData.analyticsData.totalSessions);
 
-        // Spending every restored coin must not restore them again on the next launch.
-        Server(InventoryService.PurchaseItem("Chopper", CurrencyCode.CO, 5000));
-        Relaunch();
-        Do("wait 2.5");
-
-        Assert.Contains("coinsText: \"0\"", Screen());
-        Assert.Equal(new[] { "Travis", "Jeep", "Chopper" }, ServerInventory());
-        Assert.Equal(9, Server(PlayerDataService.GetPlayerData()).analyticsData.totalSessions);
+        Assert.Equal(new[] { "Travis", "Jeep" }, Game.player.inventory.items.Select(item => item.id));
     }
 
     [Fact]

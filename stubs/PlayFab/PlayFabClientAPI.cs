@@ -1,7 +1,8 @@
 // Stand-in for PlayFab's game server, behind the Unity SDK's PlayFabClientAPI: a plain in-memory title server.
 // The start loads its catalog, title data and starting balances from the game's TitleData.json. It does the real
 // work: accounts by custom id, purchases that check the price and the balance and grant the item with its bundled
-// currencies, consumption, currency grants and user data. Errors come back through the error callback.
+// currencies, consumption, currency grants and user data. As over a network, a call is answered on the next frame;
+// errors come back through the error callback.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,7 +46,10 @@ namespace PlayFab
         /// <summary>The catalog as loaded, for whoever runs the stores beside this server.</summary>
         public static IReadOnlyList<CatalogItem> TitleCatalog => title.Catalog;
 
-        public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
+        public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback) =>
+            UnityEngine.PlayerLoop.NextFrame(() => Login(request, resultCallback, errorCallback));
+
+        static void Login(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
         {
             bool created = !accounts.ContainsKey(request.CustomId ?? "");
             if (string.IsNullOrEmpty(request.CustomId) || (created && request.CreateAccount != true))
@@ -167,7 +171,7 @@ namespace PlayFab
         static Exception Failure(string code, string message) => new PlayFabException(Error(code, message));
 
         /// <summary>Every call but login needs a logged-in player; a refused call answers through the error callback.</summary>
-        static void Call(Action<PlayFabError> errorCallback, Action call)
+        static void Call(Action<PlayFabError> errorCallback, Action call) => UnityEngine.PlayerLoop.NextFrame(() =>
         {
             if (player == null)
             {
@@ -185,6 +189,6 @@ namespace PlayFab
                 error = e.error;
             }
             errorCallback(error);
-        }
+        });
     }
 }
