@@ -157,7 +157,7 @@ public static class Host
                 game.level.stageType, game.level.gameMode, game.level.vehicleType, speed, vehicle.energy.value, vehicle.energy.maxValue,
                 vehicle.boost.value, vehicle.boost.maxValue, vehicle.coins.value, vehicle.overSpeedCoins));
         }
-        foreach (var source in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.clip != null))
+        foreach (var source in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying))
         {
             output.WriteLine("audio: " + source.clip.name + (source.loop ? " looping" : "") + (source.mute ? " (muted)" : ""));
         }

@@ -4,7 +4,6 @@ using Xunit;
 
 public class StoreTests : GameTest
 {
-    static int ServerCoins() => Server(CurrencyService.GetCurrency(CurrencyCode.CO)).value;
     int Interstitials() => logs.Count(line => line == "InterstitialAd shown");
 
     [Fact]

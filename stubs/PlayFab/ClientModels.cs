@@ -24,7 +24,7 @@ namespace PlayFab.ClientModels
 
     public class CatalogItem
     {
-        public string ItemId, ItemClass, DisplayName, Description;
+        public string ItemId, ItemClass, Description;
         public Dictionary<string, uint> VirtualCurrencyPrices = new Dictionary<string, uint>();
         public CatalogItemBundleInfo Bundle;
         public CatalogItemConsumableInfo Consumable;
@@ -47,11 +47,7 @@ namespace PlayFab.ClientModels
         public string CustomId;
     }
 
-    public class LoginResult
-    {
-        public string PlayFabId;
-        public bool NewlyCreated;
-    }
+    public class LoginResult { }
 
     public class GetCatalogItemsRequest { }
 

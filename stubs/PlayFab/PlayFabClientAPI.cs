@@ -23,7 +23,6 @@ namespace PlayFab
 
         class Account
         {
-            public string id;
             public readonly List<ItemInstance> inventory = new List<ItemInstance>();
             public Dictionary<string, int> currencies;
             public readonly Dictionary<string, string> data = new Dictionary<string, string>();
@@ -59,10 +58,10 @@ namespace PlayFab
             }
             if (created)
             {
-                accounts[request.CustomId] = new Account { id = "P" + accounts.Count, currencies = new Dictionary<string, int>(title.VirtualCurrencies) };
+                accounts[request.CustomId] = new Account { currencies = new Dictionary<string, int>(title.VirtualCurrencies) };
             }
             player = accounts[request.CustomId];
-            resultCallback(new LoginResult { PlayFabId = player.id, NewlyCreated = created });
+            resultCallback(new LoginResult());
         }
 
         public static void GetCatalogItems(GetCatalogItemsRequest request, Action<GetCatalogItemsResult> resultCallback, Action<PlayFabError> errorCallback) =>

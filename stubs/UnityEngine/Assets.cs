@@ -77,7 +77,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
     }
 
     public class Collider : Component { }

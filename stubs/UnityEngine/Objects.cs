@@ -55,11 +55,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-
-        public IEnumerable<T> GetComponentsInChildren<T>() =>
-            components.OfType<T>().Concat(transform.children.SelectMany(child => child.gameObject.GetComponentsInChildren<T>()));
-
         public T AddComponent<T>() where T : Component => (T) AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
@@ -109,10 +104,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
-
-        public Transform GetChild(int index) => children[index];
-
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
@@ -138,22 +129,13 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            if (coroutine != null)
-            {
-                coroutine.stopped = true;
-            }
-        }
-
         public void StopAllCoroutines()
         {
-            PlayerLoop.coroutines.Where(c => c.owner == this).ToList().ForEach(StopCoroutine);
+            PlayerLoop.coroutines.Where(c => c.owner == this).ToList().ForEach(c => c.stopped = true);
         }
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
     }
 }

@@ -9,10 +9,10 @@ using UnityEngine.UI;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum ProductType { Consumable }
+    public enum PurchaseProcessingResult { Complete }
     public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 
     /// <summary>The prices the store would list for each product id, set by whoever runs the store.</summary>
     public static class StoreListing
@@ -151,7 +151,7 @@ namespace UnityEngine.Purchasing
     /// <summary>A button that starts the purchase of its product when clicked.</summary>
     public class IAPButton : Button
     {
-        public enum ButtonType { Purchase, Restore }
+        public enum ButtonType { Purchase }
 
         public ButtonType buttonType;
         public string productId;
