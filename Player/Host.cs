@@ -113,9 +113,10 @@ public static class Host
             }
             PlayerLoop.Frame();
         }
-        catch (ArgumentException e)
+        catch (Exception e)
         {
-            output.WriteLine(e.Message);
+            // As in the engine, a fault in what a tap runs is reported and the game goes on.
+            output.WriteLine(e is ArgumentException ? e.Message : e.ToString());
         }
         return true;
     }
