@@ -76,6 +76,12 @@ public abstract class GameTest : IDisposable
     /// <summary>The player's coins on the game server.</summary>
     protected static int ServerCoins() => Server(CurrencyService.GetCurrency(CurrencyCode.CO)).value;
 
+    /// <summary>The ids of the items the player owns on the game server.</summary>
+    protected static string[] Owned() => Server(InventoryService.GetInventory()).items.Select(item => item.id).ToArray();
+
+    /// <summary>Coins added on the server, with the new balance given to the game.</summary>
+    protected void GiveCoins(int coins) => Game.player.SetCoins(Server(CurrencyService.AddCurrency(CurrencyCode.CO, coins)));
+
     protected bool Opened(string url) => logs.Contains("OpenURL " + url);
 
     /// <summary>A later launch on this device, the server keeping its accounts.</summary>

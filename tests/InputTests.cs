@@ -34,7 +34,7 @@ public class InputTests : GameTest
     public void BoughtChopperGetsItsPanelWithInfoForTwoSecondsAndClimbsWithTiltY()
     {
         StartAtTitle();
-        CurrencyService.AddCurrency(CurrencyCode.CO, 5000).Then(Game.player.SetCoins);
+        GiveCoins(5000);
         Do("click playButton", "click nextVehicleButton", "click nextVehicleButton", "click buyVehicleButton",
             "click closeButton", "click selectButton", "click houseButton", "wait 1.9");
         Assert.Equal(0, ServerCoins());

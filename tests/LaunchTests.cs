@@ -5,8 +5,6 @@ using Xunit;
 
 public class LaunchTests : GameTest
 {
-    static string[] ServerInventory() => Server(InventoryService.GetInventory()).items.Select(item => item.id).ToArray();
-
     [Fact]
     public void AnOldPlayersPrefsAreRestoredOnFirstLaunch()
     {
@@ -20,7 +18,7 @@ public class LaunchTests : GameTest
 
         Assert.Contains("coinsText: \"5,000\"", Screen());
         Assert.Equal(5000, Server(CurrencyService.GetCurrency(CurrencyCode.CO)).value);
-        Assert.Equal(new[] { "Travis", "Jeep" }, ServerInventory());
+        Assert.Equal(new[] { "Travis", "Jeep" }, Owned());
         var playerData = Server(PlayerDataService.GetPlayerData());
         Assert.True(playerData.noAds);
         Assert.Equal(8, playerData.analyticsData.totalSessions);
@@ -59,7 +57,7 @@ public class LaunchTests : GameTest
         Do("wait 1");
 
         Assert.True(Shown("titleScreenController"), Screen());
-        Assert.Equal(new[] { "Travis" }, ServerInventory());
+        Assert.Equal(new[] { "Travis" }, Owned());
         playerData = Server(PlayerDataService.GetPlayerData());
         Assert.True(playerData.hasAcceptedPrivacy);
         Assert.Equal(2, playerData.analyticsData.totalSessions);
@@ -84,7 +82,7 @@ public class LaunchTests : GameTest
         Config.Instance.launchMode = LaunchMode.Tutorial;
         Do("wait 1.5", "click acceptButton", "wait 1");
         Assert.True(Shown("titleScreenController"), Screen());
-        Assert.Equal(new[] { "Travis" }, ServerInventory());
+        Assert.Equal(new[] { "Travis" }, Owned());
 
         Host.Boot(Reachable);
         Do("wait 1.5");

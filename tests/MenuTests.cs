@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static string[] Owned() => Server(InventoryService.GetInventory()).items.Select(item => item.id).ToArray();
-    void GiveCoins(int coins) => Game.player.SetCoins(Server(CurrencyService.AddCurrency(CurrencyCode.CO, coins)));
 
     [Fact]
     public void TitleOpensPublisherPagesPaysAWatchedVideoAndLeadsToStoreAndGarage()

@@ -10,7 +10,7 @@ public class StoreTests : GameTest
     public void StoreListsPacksByCoinsWithPricesAndAPaidPackPaysWithoutAnInterstitial()
     {
         StartAtTitle();
-        Game.player.SetCoins(Server(CurrencyService.AddCurrency(CurrencyCode.CO, 100)));
+        GiveCoins(100);
         Do("click playerCoinsPanelController/buyCoinsButton");
         var packs = new[] { ("1,000", "0.99"), ("3,500", "1.99"), ("12,000", "4.99"), ("30,000", "9.99") };
         Assert.Contains(string.Concat(packs.Select((pack, i) => $"  iapItemPanelController{i + 1}/rewardText: \"{pack.Item1}\"\n" +
