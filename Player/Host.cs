@@ -144,14 +144,13 @@ public static class Host
             PrintWidgets(screen, screen, output);
         }
         var gameController = UnityEngine.Object.FindObjectOfType<GameController>();
-        if (gameController)
+        var game = gameController ? gameController.game : null;
+        if (game != null)
         {
-            var game = gameController.game;
             output.WriteLine("coins: " + game.player.coins.value);
         }
-        if (gameController && gameController.viewController.levelScreenController.gameObject.activeSelf)
+        if (game != null && gameController.viewController.levelScreenController.gameObject.activeSelf)
         {
-            var game = gameController.game;
             var vehicle = game.level.vehicle;
             var speed = gameController.levelController.vehiclesController.CurrentVehicle.GetComponent<RCC_CarControllerV3>().speed;
             output.WriteLine(string.Format(CultureInfo.InvariantCulture, "level: {0} {1} {2}, speed {3:0}, energy {4:0}/{5:0}, boost {6:0}/{7:0}, coins {8}, overspeed {9}",
