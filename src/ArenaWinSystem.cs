@@ -9,7 +9,7 @@ public class ArenaWinSystem {
     public static Promise<Currency> Apply(CatalogPrize arenaWinPrize, Vehicle vehicle) {
         Promise<Currency> promise = new Promise<Currency>();
         CurrencyService.AddCurrency(CurrencyCode.CO, arenaWinPrize.bundledCoins)
-            .Then(promise.Resolve).Catch(UnityEngine.Debug.LogException);
+            .Then(promise.Resolve).Catch(ex => { UnityEngine.Debug.LogException(ex); promise.Reject(ex); });
         return promise;
     }
 }

@@ -11,7 +11,7 @@ public class FreeModeEndSystem {
     public static Promise<Currency> Apply(Vehicle vehicle) {
         Promise<Currency> promise = new Promise<Currency>();
         CurrencyService.AddCurrency(CurrencyCode.CO, vehicle.coins.value)
-            .Then(promise.Resolve).Catch(UnityEngine.Debug.LogException);
+            .Then(promise.Resolve).Catch(ex => { UnityEngine.Debug.LogException(ex); promise.Reject(ex); });
         return promise;
     }
 }

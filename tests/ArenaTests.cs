@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,16 @@ public class ArenaTests : GameTest
         Assert.True(Shown("titleScreenController"));
         Assert.Contains("coinsText: \"500\"", Screen());
         Assert.Equal(500, ServerCoins());
+    }
+
+    [Fact]
+    public void TheLevelEndCoinsFailWhenTheServerRefusesThem()
+    {
+        Host.Boot(Reachable);
+        var vehicle = new Vehicle { coins = new Currency(CurrencyCode.CO, 50) };
+
+        Assert.Throws<Exception>(() => Server(ArenaWinSystem.Apply(new CatalogPrize { bundledCoins = 500 }, vehicle)));
+        Assert.Throws<Exception>(() => Server(FreeModeEndSystem.Apply(vehicle)));
     }
 
     [Fact]

@@ -52,23 +52,30 @@ public class FreeModeTests : GameTest
         StartLevel("house");
         Do("wait 3.1", "press gasButtonController", "wait 6.5");
         Assert.Equal(0, V.overSpeedCoins);
+        while (V.overSpeedCoins == 0)
+        {
+            Do("wait 0.03");
+        }
         Do("wait 1");
         int counted = V.overSpeedCoins;
-        Assert.True(counted > 0);
+        Assert.InRange(counted, 10, 11);
         Assert.Contains("overspeedText: \"", Screen());
         Assert.Equal(0, V.coins.value);
-        Do("release gasButtonController", "wait 3");
+        Do("release gasButtonController", "wait 4");
         Assert.Equal(0, V.overSpeedCoins);
         Assert.True(V.coins.value > counted);
         Assert.Contains("coinsValueText: \"" + V.coins.value + "\"", Screen());
     }
 
     [Fact]
-    public void OverspeedLeftUnbankedAtExitDoesNotCountInTheNextDrive()
+    public void OverspeedCountedAtExitIsBankedAndTheNextDriveCountsFromZero()
     {
         StartLevel("house");
-        Do("wait 3.1", "press gasButtonController", "wait 8", "click pauseButton", "click exitButton", "wait 5",
-            "click playButton", "click selectButton", "click houseButton", "wait 3.1", "press gasButtonController");
+        Do("wait 3.1", "press gasButtonController", "wait 8");
+        int counted = V.overSpeedCoins;
+        Do("click pauseButton", "click exitButton", "wait 5");
+        Assert.Equal(counted, ServerCoins());
+        Do("click playButton", "click selectButton", "click houseButton", "wait 3.1", "press gasButtonController");
         for (int i = 0; i < 300 && V.overSpeedCoins == 0; i++)
         {
             Do("wait 0.03");

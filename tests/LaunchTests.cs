@@ -64,15 +64,24 @@ public class LaunchTests : GameTest
     }
 
     [Fact]
-    public void TestModeGoesStraightToTheHouseWithoutLogin()
+    public void TestModeGoesStraightToTheTestLevelWithoutLoginAndDrivesItsVehicle()
     {
         Host.Boot(Reachable);
         Config.Instance.launchMode = LaunchMode.Test;
+        Config.Instance.testLevelData.vehicleType = VehicleType.Jeep;
         Do("wait 1.5", "click acceptButton", "wait 1");
 
-        Assert.Contains("level: House Free Travis", Screen());
+        Assert.Contains("level: House Free Jeep", Screen());
         Assert.False(Shown("titleScreenController"));
         Assert.Throws<Exception>(() => Server(CurrencyService.GetCurrency(CurrencyCode.CO)));
+        Do("wait 3", "press gasButtonController", "wait 1");
+        Assert.Equal(15, Host.Find<RCC_CarControllerV3>("vehiclesController/Jeep").speed, 1.0);
+
+        Host.Boot(Reachable);
+        Config.Instance.launchMode = LaunchMode.Test;
+        Config.Instance.testLevelData = new Level { stageType = StageType.Arena, gameMode = GameMode.Arena, vehicleType = VehicleType.Jeep };
+        Do("wait 2.5", "click skipButton", "wait 3.1", "press gasButtonController", "wait 1");
+        Assert.Equal(15, Host.Find<RCC_CarControllerV3>("vehiclesController/Jeep").speed, 1.0);
     }
 
     [Fact]

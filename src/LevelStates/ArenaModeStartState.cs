@@ -22,8 +22,8 @@ namespace LevelStates
 			// Rivals come from the first arena level's data, matching what ShowStage loads.
 			level.vehicle.SetRivals(levelsData.arenaLevelsData[0]);
 			
-			vehicleController.Init(level, levelController.vehiclesController.CurrentVehicle);
 			vehiclesController.ShowVehicle(level.vehicleType, levelController.CurrentStageController.spawnPoint);
+			vehicleController.Init(level, levelController.vehiclesController.CurrentVehicle);
 			
 			ShowStage((int) currentStageType);
 			

@@ -13,10 +13,9 @@ namespace LevelStates
             
 			skidmarksController.Reset();
 			
-			// The controller is initialised before the vehicle is placed and the camera attached
-			// to it.
-			vehicleController.Init(level, levelController.vehiclesController.CurrentVehicle);
+			// The level's vehicle is placed first, so the controller and the camera take that one.
             vehiclesController.ShowVehicle(level.vehicleType, levelController.CurrentStageController.spawnPoint);
+			vehicleController.Init(level, levelController.vehiclesController.CurrentVehicle);
             
             CameraController.Instance.ToFollowState(levelController.vehiclesController.CurrentVehicle.transform);
 

@@ -31,6 +31,10 @@ namespace LevelStates
 			levelScreenController.inputPanelsController.Hide();
 			
 			StopAllCoroutines();
+			// What the stopped overspeed routine counted is banked, as the routine itself would.
+			level.vehicle.coins.IncreaseValue(OverspeedCoinsSystem.Value);
+			level.vehicle.overSpeedCoins = 0;
+			OverspeedCoinsSystem.Reset();
 		}
 
 		public override void Play()
@@ -40,9 +44,8 @@ namespace LevelStates
 			// still runs afterward.
 			ApplyEnergyConsumptionSystem();
 			
-			// While over the speed limit, Play starts a new OverspeedRoutine each frame, and all
-			// of them share the static OverspeedCoinsSystem state.
-			if (OverspeedCoinsSystem.CanApply(rulesData.minimumSpeedForOverspeed, vehicleController.Speed))
+			// A running OverspeedRoutine keeps the shared count above zero, so only one runs at a time.
+			if (OverspeedCoinsSystem.CanApply(rulesData.minimumSpeedForOverspeed, vehicleController.Speed) && OverspeedCoinsSystem.Value == 0)
 			{
 				StartCoroutine(OverspeedRoutine());
 			}
