@@ -29,6 +29,11 @@ public class AdSystem : SingletonMonoBehaviour<AdSystem> {
         LoadInterstitialAd();
 
         rewardBasedVideoAd = RewardBasedVideoAd.Instance;
+        // The rewarded video ad is shared: a second Init (trying again after no connection) must not add its handlers twice.
+        rewardBasedVideoAd.OnAdLoaded -= OnRewardBasedAdLoaded;
+        rewardBasedVideoAd.OnAdFailedToLoad -= OnRewardBasedAdFailedToLoad;
+        rewardBasedVideoAd.OnAdRewarded -= OnRewardBasedAdRewarded;
+        rewardBasedVideoAd.OnAdClosed -= OnRewardBasedAdClosed;
         rewardBasedVideoAd.OnAdLoaded += OnRewardBasedAdLoaded;
         rewardBasedVideoAd.OnAdFailedToLoad += OnRewardBasedAdFailedToLoad;
         rewardBasedVideoAd.OnAdRewarded += OnRewardBasedAdRewarded;
@@ -49,6 +54,7 @@ public class AdSystem : SingletonMonoBehaviour<AdSystem> {
             interstitialAd.Show();
         }
         else {
+            interstitialAdReloadAttempCount = 0;
             LoadInterstitialAd();
             onInterstitialAdLoaded = interstitialAd.Show;
         }
@@ -61,6 +67,7 @@ public class AdSystem : SingletonMonoBehaviour<AdSystem> {
             rewardBasedVideoAd.Show();
         }
         else {
+            rewardBasedVideoReloadAttempCount = 0;
             LoadRewardedBasedAd();
             onRewardBasedVideoAdLoaded = rewardBasedVideoAd.Show;
         }

@@ -65,7 +65,7 @@ public class CrossPromoPanelController : BaseMonoBehaviour
 
     IEnumerator TitleImageRoutine()
     {
-        WWW www = new WWW(crossPromoPanelData.titleImageURL);
+        using WWW www = new WWW(crossPromoPanelData.titleImageURL);
         yield return www;
         if (www.error is null)
         {

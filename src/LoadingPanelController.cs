@@ -39,9 +39,8 @@ public class LoadingPanelController : BaseMonoBehaviour
         if (!IsPlaying)
         {
             base.Show();
+            StartCoroutine(AnimationRoutine());
         }
-        
-        StartCoroutine(AnimationRoutine());
     }
     
     public override void Hide()

@@ -20,8 +20,9 @@ public class LocalDataBackupSystem {
         player.playerData.noAds = PlayerPrefs.GetInt("AA NO ADS", 0) == 1;
         player.coins = new Currency(CurrencyCode.CO, PlayerPrefs.GetInt("PlayerCoins"));
 
-        PlayerDataService.SetPlayerData(player.playerData).Then(() => { OnApply(); });
-        CurrencyService.AddCurrency(CurrencyCode.CO, player.coins.value).Then(currency => { OnApply(); });
+        PlayerDataService.SetPlayerData(player.playerData).Then(() => { OnApply(); }).Catch(ex => { Debug.LogException(ex); OnApply(); });
+        // Once the old coins are on the server, the next launch must not restore them again.
+        CurrencyService.AddCurrency(CurrencyCode.CO, player.coins.value).Then(currency => { PlayerPrefs.DeleteKey("PlayerCoins"); PlayerPrefs.Save(); OnApply(); }).Catch(ex => { Debug.LogException(ex); OnApply(); });
 
         ApplyVehicleBackupSystem(catalog);
         return promise;
@@ -33,9 +34,9 @@ public class LocalDataBackupSystem {
                 READY++;
                 CatalogItem vehicle = catalog.vehicles[i];
                 CurrencyService.AddCurrency(vehicle.price.code, vehicle.price.value)
-                    .Catch(ex => { Debug.LogException(ex); })
                     .Then(currency => { return InventoryService.PurchaseItem(vehicle.id, vehicle.price.code, vehicle.price.value); })
-                    .Then(item => { OnApply(); });
+                    .Then(item => { OnApply(); })
+                    .Catch(ex => { Debug.LogException(ex); OnApply(); });
             }
         }
     }

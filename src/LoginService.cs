@@ -49,9 +49,9 @@ public static class LoginService
 	public static Promise LoginWithCustomID(string customID = "")
 	{
 		var promise = new Promise();
-		// With CreateAccount set, the first login from a device creates the account, so the device
-		// identifier alone keys the player.
-		var request = new LoginWithCustomIDRequest { CreateAccount = true, CustomId = SystemInfo.deviceUniqueIdentifier };
+		// With CreateAccount set, the first login with an ID creates the account; without a given ID
+		// the device identifier keys the player.
+		var request = new LoginWithCustomIDRequest { CreateAccount = true, CustomId = string.IsNullOrEmpty(customID) ? SystemInfo.deviceUniqueIdentifier : customID };
 
 		try
 		{

@@ -24,6 +24,8 @@ public class LaunchTests : GameTest
         Assert.Equal(8, playerData.analyticsData.totalSessions);
 
         Assert.Equal(new[] { "Travis", "Jeep" }, Game.player.inventory.items.Select(item => item.id));
+        // Having spent every coin, the player gets no second restore on a later launch.
+        Assert.False(LocalDataBackupSystem.CanApply(new Player { playerData = playerData }));
     }
 
     [Fact]

@@ -27,7 +27,7 @@ public class StartUpTests : GameTest
 public class NoConnectionTests : GameTest
 {
     [Fact]
-    public void AnUnreachableCheckShowsNoConnectionAndTryAgainRetries()
+    public void AnUnreachableCheckShowsNoConnectionAndTryAgainRetriesWithVideosPayingOnce()
     {
         Host.Boot(Unreachable);
         Do("wait 1.5", "click acceptButton", "wait 1");
@@ -37,6 +37,8 @@ public class NoConnectionTests : GameTest
         Do("click tryAgainButton", "wait 1");
 
         Assert.True(Shown("titleScreenController"), Screen());
+        Do("click rewardedVideoButton", "wait 0.2");
+        Assert.Contains("coinsText: \"100\"", Screen());
     }
 
     static string TitleDataWithoutPublisherData()

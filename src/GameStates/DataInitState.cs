@@ -12,7 +12,7 @@ namespace GameStates
         private const int READY = 4;
         private const int INIT_SECS = 10;
         /// <summary>
-        /// Catalog, publisher and rules failures are only logged and never counted, so one failure
+        /// Catalog, publisher, rules and player failures are only logged and never counted, so one failure
         /// keeps state below READY until the timeout.
         /// </summary>
         private int state;
@@ -58,7 +58,6 @@ namespace GameStates
                 })
                 .Catch(ex => {
                     Debug.LogException(ex);
-                    state = state + 1;
                 });
 
             StartCoroutine(ToNextScreenRoutine());

@@ -56,7 +56,7 @@ namespace GameStates
         /// </summary>
         IEnumerator NoConnectionRoutine(Action OnSuccess, Action OnError)
         {
-            WWW www = new WWW(Config.Instance.connectionCheckURL);
+            using WWW www = new WWW(Config.Instance.connectionCheckURL);
             yield return www;
             if ( www.error is null )
             {
@@ -77,11 +77,11 @@ namespace GameStates
 
         void GuestLogin()
         {
-            // The device ID is used as a custom login ID. If login fails, it is only logged and
-            // the app stays on this screen.
+            // The device ID is used as a custom login ID. If login fails, it is logged and the
+            // no-connection screen offers to try again.
             LoginService.LoginWithCustomID(Config.Instance.deviceID)
                 .Then(gameController.ToDataInitState)
-                .Catch(Debug.LogException);
+                .Catch(ex => { Debug.LogException(ex); gameController.ToNoConnectionState(); });
 
             // This event is logged when login starts, before the result is known.
             FirebaseSystem.LogEvent("guest_login");

@@ -66,6 +66,8 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Values[key] = value;
         public static void SetInt(string key, int value) => Values[key] = value.ToString();
 
+        public static void DeleteKey(string key) => Values.Remove(key);
+
         public static void DeleteAll()
         {
             Values.Clear();

@@ -81,7 +81,7 @@ namespace UnityEngine
 
     public class Collider : Component { }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -101,9 +101,12 @@ namespace UnityEngine
 
         public string url { get; }
         public string error { get; }
-        public byte[] bytes { get; }
+        public byte[] bytes { get; private set; }
         public bool isDone => true;
         public override bool keepWaiting => false;
+
+        /// <summary>Lets go of the downloaded bytes.</summary>
+        public void Dispose() => bytes = null;
 
         public Texture2D texture
         {
