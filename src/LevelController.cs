@@ -28,22 +28,21 @@ public class LevelController : StateMachine
 	}
 	
 	/// <summary>
-	/// The fixed indices assume the list order garage 0, house 1, arena 2; ShowStage uses the same
-	/// order.
+	/// Like CurrentStageController, these index the stage list by the stage enum.
 	/// </summary>
 	public StageController GarageStageController
 	{
-		get { return stageControllers[0]; }
+		get { return stageControllers[(int) StageType.Garage]; }
 	}
 	
 	public HouseController HouseController
 	{
-		get { return stageControllers[1] as HouseController; }
+		get { return stageControllers[(int) StageType.House] as HouseController; }
 	}
 	
 	public ArenaController ArenaController
 	{
-		get { return stageControllers[2] as ArenaController; }
+		get { return stageControllers[(int) StageType.Arena] as ArenaController; }
 	}
 
 	public void Init()

@@ -25,7 +25,7 @@ namespace LevelStates
 			vehiclesController.ShowVehicle(level.vehicleType, levelController.CurrentStageController.spawnPoint);
 			vehicleController.Init(level, levelController.vehiclesController.CurrentVehicle);
 			
-			ShowStage((int) currentStageType);
+			ShowStage(currentStageType);
 			
 			level.InitVehicle(rulesData);
 			

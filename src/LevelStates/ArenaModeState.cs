@@ -113,11 +113,11 @@ namespace LevelStates
 		private void ApplyInputSystem()
 		{
 			vehicleController.SetInput(new InputData(
-				SingletonMonoBehaviour<InputSystem>.Instance.gas, 
-				SingletonMonoBehaviour<InputSystem>.Instance.brake,
-				SingletonMonoBehaviour<InputSystem>.Instance.steer,
-				level.vehicle.boost.HasAny ? SingletonMonoBehaviour<InputSystem>.Instance.boost : 0f,
-				SingletonMonoBehaviour<InputSystem>.Instance.pitch));
+				InputSystem.Instance.gas, 
+				InputSystem.Instance.brake,
+				InputSystem.Instance.steer,
+				level.vehicle.boost.HasAny ? InputSystem.Instance.boost : 0f,
+				InputSystem.Instance.pitch));
 		}
 		
 		private void ApplyBoostSystems()

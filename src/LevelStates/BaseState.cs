@@ -36,9 +36,9 @@ namespace LevelStates
         /// <summary>
         /// Relies on the stage list order matching the enum values that this index is cast to.
         /// </summary>
-        protected VehicleType currentStageType
+        protected StageType currentStageType
         {
-            get { return (VehicleType) stageControllers.IndexOf(levelController.CurrentStageController); }
+            get { return (StageType) stageControllers.IndexOf(levelController.CurrentStageController); }
         }
         
         protected VehicleController vehicleController
@@ -104,22 +104,22 @@ namespace LevelStates
 			base.Exit();
 		}
 		
-		public void ShowStage(int index)
+		public void ShowStage(StageType stageType)
 		{
 			HideStages();
 			
-			switch (index)
+			switch (stageType)
 			{ 
-				case 0:
+				case StageType.Garage:
 					levelController.GarageStageController.Show();
 					break;
 				
-				case 1:
+				case StageType.House:
 					AudioSystem.Instance.PlayAudioClip("House", AudioLayer.Music, true);
 					levelController.HouseController.Show(level.gameMode);
 					break;
 				
-				case 2:
+				case StageType.Arena:
 					AudioSystem.Instance.PlayAudioClip("Arena", AudioLayer.Music, true);
 					// The arena always loads the first arena level's data.
 					levelController.ArenaController.Show(levelsData.arenaLevelsData[0], vehiclesController.CurrentVehicle);
@@ -138,7 +138,7 @@ namespace LevelStates
             // input mode from settings.
             if (level.vehicleType != VehicleType.Chopper)
             {
-                levelScreenController.inputPanelsController.Show(SingletonScriptableObject<Config>.Instance.settingsData.inputMode);
+                levelScreenController.inputPanelsController.Show(Config.Instance.settingsData.inputMode);
             }
             else
             {

@@ -19,7 +19,7 @@ namespace LevelStates
             
             CameraController.Instance.ToFollowState(levelController.vehiclesController.CurrentVehicle.transform);
 
-            ShowStage((int) currentStageType);
+            ShowStage(currentStageType);
 
             level.InitVehicle(rulesData);
 			

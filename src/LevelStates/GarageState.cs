@@ -11,7 +11,7 @@ namespace LevelStates
 		{
 			base.Enter();
 			
-			ShowStage(0);
+			ShowStage(StageType.Garage);
 		}
 	}
 }
