@@ -35,7 +35,7 @@ namespace GameStates
             vehicleSelectionScreenController.Hide();
 		}
 		
-		// !@Region("VehicleSelectionScreenController Event Members")
+		#region VehicleSelectionScreenController Event Members
 		public void OnSwipeEvent(Direction direction)
 		{
 			// A right swipe goes to the previous vehicle and a left swipe to the next; any other
@@ -62,9 +62,9 @@ namespace GameStates
 			levelController.vehiclesController.ShowPreviousVehicle();
 			ShowVehicleSelectionScreenController();
 		}
-		// !Endregion
+		#endregion
 
-		// !@Region("VehicleSelectionPanelController Event Members")
+		#region VehicleSelectionPanelController Event Members
 		public void OnSelectButtonClickEvent()
 		{
 			FirebaseSystem.LogEvent("vehicle_selection_select_event", "vehicle_type", levelController.vehiclesController.CurrentVehicleType.ToString());
@@ -80,9 +80,9 @@ namespace GameStates
 			FirebaseSystem.LogEvent("vehicle_selection_buy_coins_event");
 			gameController.ToIAPMarketState();
 		}
-		// !Endregion
+		#endregion
 
-		// !@Region("VehiclePurchasePanelController Event Members")
+		#region VehiclePurchasePanelController Event Members
 		public void OnBuyVehicleButtonClickEvent(CatalogItem vehicle)
 		{	
 			// Purchase runs only when the player's coins cover the vehicle; otherwise the no-coins
@@ -97,9 +97,9 @@ namespace GameStates
 				ShowVehicleSelectionScreenController();
 			}
 		}
-		// !EndRegion
+		#endregion
 
-		// !@Region("VehicleSelectionScreenController Event Members")
+		#region VehicleSelectionScreenController Event Members
 		public void OnSettingsButtonClickEvent()
 		{
 			settingsPanelController.Show();
@@ -109,7 +109,7 @@ namespace GameStates
 		{
 			gameController.ToTitleState();
 		}
-		// !EndRegion
+		#endregion
 	
 		public void OnRewardedVideoButtonClickEvent()
 		{
@@ -145,54 +145,54 @@ namespace GameStates
 		
 		protected override void AddListeners()
 		{
-			// !@Region("VehicleSelectionScreenController Event Listeners")
+			#region VehicleSelectionScreenController Event Listeners
 			SwipePanelController.SwipeEvent += OnSwipeEvent;
 			VehicleSelectionScreenController.NextVehicleButtonClickEvent += OnNextVehicleButtonClickEvent;
 			VehicleSelectionScreenController.PreviousVehicleButtonClickEvent += OnPreviousVehicleButtonClickEvent;
 			VehicleSelectionScreenController.SettingsButtonClickEvent += OnSettingsButtonClickEvent;
 			VehicleSelectionScreenController.ReturnButtonClickEvent += OnReturnButtonClickEvent;
 			VehicleSelectionScreenController.RewardedVideoButtonClickEvent += OnRewardedVideoButtonClickEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("VehicleSelectionPanelController Event Listeners")
+			#region VehicleSelectionPanelController Event Listeners
 			VehicleSelectionPanelController.SelectButtonClickEvent += OnSelectButtonClickEvent;
 			VehicleSelectionPanelController.BuyCoinsButtonClickEvent += OnBuyCoinsButtonClickEvent;
-			// !@Endregion
+			#endregion
 			
-			// !@Region("VehiclePurchasePanelController Event Listeners")
+			#region VehiclePurchasePanelController Event Listeners
 			VehiclePurchasePanelController.BuyVehicleButtonClickEvent += OnBuyVehicleButtonClickEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("NoCoinsPanelController Event Listeners")
+			#region NoCoinsPanelController Event Listeners
 			NoCoinsPanelController.BuyCoinsButtonClickEvent += OnBuyCoinsButtonClickEvent;
-			// !@Endregion
+			#endregion
 			
 			PlayerCoinsPanelController.BuyCoinsButtonClickEvent += OnBuyCoinsButtonClickEvent;
 		}
 
 		protected override void RemoveListeners()
 		{
-			// !@Region("VehicleSelectionScreenController Event Listeners")
+			#region VehicleSelectionScreenController Event Listeners
 			SwipePanelController.SwipeEvent -= OnSwipeEvent;
 			VehicleSelectionScreenController.NextVehicleButtonClickEvent -= OnNextVehicleButtonClickEvent;
 			VehicleSelectionScreenController.PreviousVehicleButtonClickEvent -= OnPreviousVehicleButtonClickEvent;
 			VehicleSelectionScreenController.SettingsButtonClickEvent -= OnSettingsButtonClickEvent;
 			VehicleSelectionScreenController.ReturnButtonClickEvent -= OnReturnButtonClickEvent;
 			VehicleSelectionScreenController.RewardedVideoButtonClickEvent -= OnRewardedVideoButtonClickEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("VehicleSelectionPanelController Event Listeners")
+			#region VehicleSelectionPanelController Event Listeners
 			VehicleSelectionPanelController.SelectButtonClickEvent -= OnSelectButtonClickEvent;
 			VehicleSelectionPanelController.BuyCoinsButtonClickEvent -= OnBuyCoinsButtonClickEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("VehiclePurchasePanelController Event Listeners")
+			#region VehiclePurchasePanelController Event Listeners
 			VehiclePurchasePanelController.BuyVehicleButtonClickEvent -= OnBuyVehicleButtonClickEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("NoCoinsPanelController Event Listeners")
+			#region NoCoinsPanelController Event Listeners
 			NoCoinsPanelController.BuyCoinsButtonClickEvent -= OnBuyCoinsButtonClickEvent;
-			// !@Endregion
+			#endregion
 			
 			PlayerCoinsPanelController.BuyCoinsButtonClickEvent -= OnBuyCoinsButtonClickEvent;
 		}

@@ -40,7 +40,7 @@ namespace LevelStates
 			StopAllCoroutines();
 		}
 
-		// !@Region("ArenaModeStartScreenController Event Members")
+		#region ArenaModeStartScreenController Event Members
 		public void OnSkipButtonClickEvent()
 		{
 			FirebaseSystem.LogEvent("arena_start_skip_event");
@@ -50,7 +50,7 @@ namespace LevelStates
 			DOTween.PauseAll();
 			ToNextState();
 		}
-		// !@Endregion
+		#endregion
 		
 		public void ToNextState()
 		{
@@ -62,16 +62,16 @@ namespace LevelStates
 		
 		protected override void AddListeners()
 		{
-			// !@Region("ArenaModeStartScreenController Event Listeners")
+			#region ArenaModeStartScreenController Event Listeners
 			ArenaModeStartScreenController.SkipButtonClickEvent += OnSkipButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		protected override void RemoveListeners()
 		{
-			// !@Region("ArenaModeStartScreenController Event Listeners")
+			#region ArenaModeStartScreenController Event Listeners
 			ArenaModeStartScreenController.SkipButtonClickEvent -= OnSkipButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		/// <summary>

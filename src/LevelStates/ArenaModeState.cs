@@ -45,7 +45,7 @@ namespace LevelStates
 			ApplyInputSystem();
 		}
 
-		// !@Region("VehicleCollisionBehaviour Event Members")
+		#region VehicleCollisionBehaviour Event Members
 		public void OnVehicleCollisionEvent(GameObject collectableItem)
 		{
 			// Only dead-zone triggers matter in arena; other tags are ignored.
@@ -54,9 +54,9 @@ namespace LevelStates
 				levelController.ToGameOverState();
 			}
 		}
-		// !@Endregion
+		#endregion
 		
-		// !@Region("AIVehicleCollisionBehaviour Event Members")
+		#region AIVehicleCollisionBehaviour Event Members
 		public void OnRivalDeadZoneTriggerEnterEvent(VehicleType vehicleType)
 		{
 			// Marks the rival that fell out, then checks whether the win rule is now met.
@@ -67,47 +67,47 @@ namespace LevelStates
 				levelController.ToArenaWinState();
 			}
 		}
-		// !@Endregion
+		#endregion
 
-		// !@Region("InputPanelsController Event Members")
+		#region InputPanelsController Event Members
 		public virtual void OnPauseButtonClickEvent()
 		{
 			levelController.ToPauseState();
 		}
-		// !@Endregion
+		#endregion
 
 		protected override void AddListeners()
 		{
 			base.AddListeners();
 			
-			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			#region VehicleCollisionBehaviour Event Listeners
 			VehicleCollisionBehaviour.VehicleTriggerEnterEvent += OnVehicleCollisionEvent;
-			// !@Endregion
+			#endregion
 			
-			// !@Region("AIVehicleCollisionBehaviour Event Listeners")
+			#region AIVehicleCollisionBehaviour Event Listeners
 			AIVehicleCollisionBehaviour.DeadZoneTriggerEnterEvent += OnRivalDeadZoneTriggerEnterEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("InputPanelsController Event Listeners")
+			#region InputPanelsController Event Listeners
 			InputPanelsController.PauseButtonClickEvent += OnPauseButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 
 		protected override void RemoveListeners()
 		{
 			base.RemoveListeners();
 			
-			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			#region VehicleCollisionBehaviour Event Listeners
 			VehicleCollisionBehaviour.VehicleTriggerEnterEvent -= OnVehicleCollisionEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("AIVehicleCollisionBehaviour Event Listeners")
+			#region AIVehicleCollisionBehaviour Event Listeners
 			AIVehicleCollisionBehaviour.DeadZoneTriggerEnterEvent -= OnRivalDeadZoneTriggerEnterEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("InputPanelsController Event Listeners")
+			#region InputPanelsController Event Listeners
 			InputPanelsController.PauseButtonClickEvent -= OnPauseButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		private void ApplyInputSystem()

@@ -24,7 +24,7 @@ namespace LevelStates
 			arenaWinScreenController.Hide();
 		}
 
-		// !@Region("ArenaWinScreenController Event Members")
+		#region ArenaWinScreenController Event Members
 		public void OnReplayButtonClickEvent()
 		{
 			FirebaseSystem.LogEvent("arena_win_replay_event");
@@ -38,26 +38,26 @@ namespace LevelStates
 			AdSystem.Instance.ShowInterstitialVideo();
 			levelController.InvokeLevelEndEvent(LevelEndMode.Exit);
 		}
-		// !@Endregion
+		#endregion
 		
 		protected override void AddListeners()
 		{
 			base.AddListeners();
 			
-			// !@Region("ArenaWinScreenController Event Listeners")
+			#region ArenaWinScreenController Event Listeners
 			ArenaWinScreenController.ReplayButtonClickEvent += OnReplayButtonClickEvent;
 			ArenaWinScreenController.ReturnButtonClickEvent += OnReturnButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 
 		protected override void RemoveListeners()
 		{
 			base.RemoveListeners();
 			
-			// !@Region("ArenaWinScreenController Event Listeners")
+			#region ArenaWinScreenController Event Listeners
 			ArenaWinScreenController.ReplayButtonClickEvent -= OnReplayButtonClickEvent;
 			ArenaWinScreenController.ReturnButtonClickEvent -= OnReturnButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		private void MoveCamera()

@@ -53,7 +53,7 @@ namespace LevelStates
 			ApplyBoostSystems();
 		}
 
-		// !@Region("VehicleCollisionBehaviour Event Members")
+		#region VehicleCollisionBehaviour Event Members
 		public void OnVehicleCollisionEvent(GameObject collectableItem)
 		{	
 			if (CollectableItemSystem.CanApply(collectableItem))
@@ -61,39 +61,39 @@ namespace LevelStates
 				CollectableItemSystem.Apply(collectableItem, level.vehicle);
 			}
 		}
-		// !@Endregion
+		#endregion
 
-		// !@Region("InputPanelsController Event Members")
+		#region InputPanelsController Event Members
 		public virtual void OnPauseButtonClickEvent()
 		{
 			levelController.ToPauseState();
 		}
-		// !@Endregion
+		#endregion
 
 		protected override void AddListeners()
 		{
 			base.AddListeners();
 			
-			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			#region VehicleCollisionBehaviour Event Listeners
 			VehicleCollisionBehaviour.VehicleTriggerEnterEvent += OnVehicleCollisionEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("InputPanelsController Event Listeners")
+			#region InputPanelsController Event Listeners
 			InputPanelsController.PauseButtonClickEvent += OnPauseButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		protected override void RemoveListeners()
 		{
 			base.RemoveListeners();
 			
-			// !@Region("VehicleCollisionBehaviour Event Listeners")
+			#region VehicleCollisionBehaviour Event Listeners
 			VehicleCollisionBehaviour.VehicleTriggerEnterEvent -= OnVehicleCollisionEvent;
-			// !@Endregion
+			#endregion
 
-			// !@Region("InputPanelsController Event Listeners")
+			#region InputPanelsController Event Listeners
 			InputPanelsController.PauseButtonClickEvent -= OnPauseButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		private void ApplyEnergyConsumptionSystem()

@@ -26,7 +26,7 @@ namespace LevelStates
 			gameOverScreenController.Hide();
 		}
 
-		// !@Region("GameOverScreenController Event Members")
+		#region GameOverScreenController Event Members
 		public void OnContinueButtonClickEvent()
 		{
 			FirebaseSystem.LogEvent("game_over_continue_event");
@@ -55,28 +55,28 @@ namespace LevelStates
 			level.session.hasRespawned = true;
 			levelController.ToArenaRespawnState();
 		}
-		// !@Endregion
+		#endregion
 		
 		protected override void AddListeners()
 		{
 			base.AddListeners();
 			
-			// !@Region("GameOverScreenController Event Listeners")
+			#region GameOverScreenController Event Listeners
 			GameOverScreenController.ReplayButtonClickEvent += OnReplayButtonClickEvent;
 			GameOverScreenController.ReturnButtonClickEvent += OnReturnButtonClickEvent;
 			GameOverScreenController.ContinueButtonClickEvent += OnContinueButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 
 		protected override void RemoveListeners()
 		{
 			base.RemoveListeners();
 			
-			// !@Region("GameOverScreenController Event Listeners")
+			#region GameOverScreenController Event Listeners
 			GameOverScreenController.ReplayButtonClickEvent -= OnReplayButtonClickEvent;
 			GameOverScreenController.ReturnButtonClickEvent -= OnReturnButtonClickEvent;
 			GameOverScreenController.ContinueButtonClickEvent -= OnContinueButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 		
 		private void MoveCamera()

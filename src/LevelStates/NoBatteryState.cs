@@ -26,7 +26,7 @@ namespace LevelStates
 			noBatteryScreenController.Hide();
 		}
 
-		// !@Region("NoBatteryScreenController Event Members")
+		#region NoBatteryScreenController Event Members
 		public void OnContinueButtonClickEvent()
 		{
 			FirebaseSystem.LogEvent("no_battery_continue_event");
@@ -49,26 +49,26 @@ namespace LevelStates
 			level.session.hasRespawned = true;
 			levelController.ToFreeModeRespawnState();
 		}
-		// !@Endregion
+		#endregion
 
 		protected override void AddListeners()
 		{
 			base.AddListeners();
 
-			// !@Region("NoBatteryScreenController Event Listeners")
+			#region NoBatteryScreenController Event Listeners
 			NoBatteryScreenController.ContinueButtonClickEvent += OnContinueButtonClickEvent;
 			NoBatteryScreenController.ReturnButtonClickEvent += OnReturnButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 
 		protected override void RemoveListeners()
 		{
 			base.RemoveListeners();
 
-			// !@Region("NoBatteryScreenController Event Listeners")
+			#region NoBatteryScreenController Event Listeners
 			NoBatteryScreenController.ContinueButtonClickEvent -= OnContinueButtonClickEvent;
 			NoBatteryScreenController.ReturnButtonClickEvent -= OnReturnButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 
 		private IEnumerator RespawnCountdownRoutine(int secs)

@@ -20,7 +20,7 @@ namespace LevelStates
 			pauseScreenController.Hide();
 		}
 
-		// !@Region("PauseScreenController Event Members")
+		#region PauseScreenController Event Members
 		public void OnContinueButtonClickEvent()
 		{
 			levelController.ToContinueState();
@@ -42,30 +42,30 @@ namespace LevelStates
 			FirebaseSystem.LogEvent("pause_reset_event");
 			levelController.ToResetState();
 		}
-		// !@Endregion
+		#endregion
 
 		protected override void AddListeners()
 		{
 			base.AddListeners();
 
-			// !@Region("PauseScreenController Event Listeners")
+			#region PauseScreenController Event Listeners
 			PauseScreenController.ContinueButtonClickEvent += OnContinueButtonClickEvent;
 			PauseScreenController.SettingsButtonClickEvent += OnSettingsButtonClickEvent;
 			PauseScreenController.ExitButtonClickEvent += OnExitButtonClickEvent;
 			PauseScreenController.ResetButtonClickEvent += OnResetButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 
 		protected override void RemoveListeners()
 		{
 			base.RemoveListeners();
 
-			// !@Region("PauseScreenController Event Listeners")
+			#region PauseScreenController Event Listeners
 			PauseScreenController.ContinueButtonClickEvent -= OnContinueButtonClickEvent;
 			PauseScreenController.SettingsButtonClickEvent -= OnSettingsButtonClickEvent;
 			PauseScreenController.ExitButtonClickEvent -= OnExitButtonClickEvent;
 			PauseScreenController.ResetButtonClickEvent -= OnResetButtonClickEvent;
-			// !@Endregion
+			#endregion
 		}
 	}
 }
