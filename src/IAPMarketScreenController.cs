@@ -8,7 +8,7 @@ public class IAPMarketScreenController : BaseMonoBehaviour
     public delegate void ReturnButtonClickEventHandler();
     public static event ReturnButtonClickEventHandler ReturnButtonClickEvent = delegate { };
     
-    [HeaderAttribute("MarketScreenController")]
+    [Header("MarketScreenController")]
     
     [SerializeField]
     private Text coinsText;

@@ -12,7 +12,7 @@ public class LoadingPanelController : BaseMonoBehaviour
     
     private int currentImageIndex = 0;
     
-    [HeaderAttribute("LoaderPanelController")]
+    [Header("LoaderPanelController")]
     
     [SerializeField]
     private float animationFrameRate = 0.1f;

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 
 public class SettingsPanelController : BaseMonoBehaviour
 {
-    [HeaderAttribute("SettingsScreenController")]
+    [Header("SettingsScreenController")]
     
     [SerializeField]
     private ToggleGroupController inputToggleGroupController;

@@ -18,7 +18,7 @@ public class TitleScreenController : BaseMonoBehaviour
     public delegate void RewardedVideoButtonClickEventHandler();
     public static event RewardedVideoButtonClickEventHandler RewardedVideoButtonClickEvent = delegate { };
     
-    [HeaderAttribute("TitleScreenController")]
+    [Header("TitleScreenController")]
 
     [SerializeField]
     private PlayerCoinsPanelController playerCoinsPanelController;
