@@ -8,8 +8,6 @@ namespace GameStates
 	/// </summary>
 	public class VehicleSelectionState : BaseState 
 	{
-		public VehicleSelectionState() : base() { }
-
 		/// <summary>
 		/// Switching the level to the garage first places the current vehicle at the garage spawn
 		/// point before the screen is drawn for it.
@@ -137,7 +135,7 @@ namespace GameStates
 
 			CurrencyService.GetCurrency(CurrencyCode.CO)
 				.Then(coins => game.player.coins = coins )
-				.Then(inventory =>
+				.Then(coins =>
 				    {
 				        ShowVehicleSelectionScreenController();
 				    });

@@ -11,8 +11,6 @@ namespace LevelStates
 	/// </summary>
 	public class ArenaModeStartState : BaseState
 	{
-		public ArenaModeStartState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

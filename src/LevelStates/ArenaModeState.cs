@@ -8,8 +8,6 @@ namespace LevelStates
 	/// </summary>
 	public class ArenaModeState : BaseState
 	{
-		public ArenaModeState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

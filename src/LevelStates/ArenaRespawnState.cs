@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class ArenaRespawnState : BaseState
 	{
-		public ArenaRespawnState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

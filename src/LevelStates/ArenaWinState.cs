@@ -7,8 +7,6 @@ namespace LevelStates
 	/// </summary>
 	public class ArenaWinState : BaseState
 	{
-		public ArenaWinState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

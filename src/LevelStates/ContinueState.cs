@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class ContinueState : BaseState
 	{
-		public ContinueState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

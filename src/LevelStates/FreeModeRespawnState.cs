@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class FreeModeRespawnState : BaseState
 	{
-		public FreeModeRespawnState() : base() {}
-		
         public override void Enter()
         {
             base.Enter();

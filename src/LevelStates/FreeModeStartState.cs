@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class FreeModeStartState : BaseState
     {
-		public FreeModeStartState() : base() {}
-		
         public override void Enter()
         {
             base.Enter();

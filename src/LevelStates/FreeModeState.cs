@@ -9,8 +9,6 @@ namespace LevelStates
 	/// </summary>
 	public class FreeModeState : BaseState
 	{
-	    public FreeModeState() : base() {}
-	    
 		public override void Enter()
 		{
 			base.Enter();

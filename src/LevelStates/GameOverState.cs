@@ -9,8 +9,6 @@ namespace LevelStates
 	/// </summary>
 	public class GameOverState : BaseState
 	{
-		public GameOverState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class GarageState : BaseState
     {
-		public GarageState() : base() {}
-		
 		public override void Enter()
 		{
 			base.Enter();

@@ -10,8 +10,6 @@ namespace LevelStates
 	/// </summary>
 	public class NoBatteryState : BaseState
 	{
-		public NoBatteryState() : base() {}
-
 		public override void Enter()
 		{
 			base.Enter();

@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class PauseState : BaseState
 	{
-		public PauseState() : base() {}
-
 		public override void Enter()
 		{
 			base.Enter();

@@ -5,8 +5,6 @@ namespace LevelStates
 	/// </summary>
 	public class ResetState : BaseState
 	{
-		public ResetState() : base() {}
-
 		public override void Enter()
 		{
 			base.Enter();
